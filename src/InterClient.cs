@@ -12,7 +12,7 @@ namespace InterMsg
         /// with a negative mPosition, produce text. A target of 0 reads the main character's
         /// window; any other value is used as the job and reads mTargetEquipWindow.
         /// </summary>
-        string tip_make_equip_plus_all_AF(InterItem item, InterItemDef item_define,int Strengthenlevel,int target)
+        public string tip_make_equip_plus_all_AF(InterItem item, InterItemDef item_define,int Strengthenlevel,int target)
         {
             if(item.mPosition < 0)
             {
@@ -284,7 +284,7 @@ namespace InterMsg
         /// Concatenates the tier lines for every plus definition. Activation-type entries use the
         /// activation formatter; all others use the per-tier formatter.
         /// </summary>
-        string tip_make_equip_plus_all(InterItem item, InterItemDef item_define)
+        public string tip_make_equip_plus_all(InterItem item, InterItemDef item_define)
         {
             string str="";
             string kak="";
@@ -506,7 +506,7 @@ namespace InterMsg
         /// Lists the upgrade bonuses for max AC, MAC, DC, MC and SC. The header is added only when
         /// at least one line exists.
         /// </summary>
-        string tip_make_equip_upgrade(InterItem item, InterItemDef item_define)
+        public string tip_make_equip_upgrade(InterItem item, InterItemDef item_define)
         {
             string str="";
             string kar="";
@@ -574,7 +574,7 @@ namespace InterMsg
         /// <summary>
         /// Returns the crit-rate line only for a positive rate, and an empty string otherwise.
         /// </summary>
-        string tip_make_crite(InterItem item)
+        public string tip_make_crite(InterItem item)
         {
             string str="";
 
@@ -591,7 +591,7 @@ namespace InterMsg
         /// are added only when their condition holds, so callers must check those keys before
         /// reading them.
         /// </summary>
-        Dictionary<string, string> ItemTipEquipment(InterItem item, InterItemDef item_define
+        public Dictionary<string, string> ItemTipEquipment(InterItem item, InterItemDef item_define
                                               , InterItem item_Icontrast, InterItemDef item_contrast
                                               , bool ChangeColor, bool sell_price, bool strong,int targetID=-1)
         {
@@ -1038,7 +1038,7 @@ namespace InterMsg
         /// Builds the gem or item-definition tooltip from the definition alone, with no item
         /// instance. The gem-star call therefore passes null for the item.
         /// </summary>
-        Dictionary<string, string> ItemTipGem(
+        public Dictionary<string, string> ItemTipGem(
             InterItemDef item_define, bool sell_price)
         {
             Dictionary<string, string> mlog=new Dictionary<string, string>();
