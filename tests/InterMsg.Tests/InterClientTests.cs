@@ -80,9 +80,9 @@ public class InterClientTests
         def.mPlusA.Add(Activation(10));
         def.mPlusA.Add(new InterItemPlusDef { mNeedParam1 = 7, mLuck = 1 });
         def.mPlusA.Add(Activation(6));
-        var text = c.tip_make_equip_plus_all(new InterItem { mLevel = 6 }, def);
+        var text = c.tip_make_equip_plus_all(new InterItem { mLevel = 7 }, def);
         Assert.Equal("<br>" + Span("i_title_plus_succ", "强化+6:") + Span("i_title_plus_succ", "攻击：1-2") + Span("i_title_plus_succ", "(暴击+1)")
-            + "<br>" + Span("i_title_plus_fail", "强化+7:") + Span("i_title_plus_fail", "幸运：+1")
+            + "<br>" + Span("i_title_plus_succ", "强化+7:") + Span("i_title_plus_succ", "幸运：+1")
             + "<br>" + Span("i_title_plus_fail", "强化+10:") + Span("i_title_plus_fail", "攻击：1-2") + Span("i_title_plus_fail", "(暴击+1)"), text);
     }
 
