@@ -251,7 +251,7 @@ namespace InterMsg
                     else{
                         if(min != 0)
                         {
-                            kas = makespan("i_name","[强化+"+key.ToString()+"] " + domain+ ":") + param[key] + "+" + max;
+                            kas = makespan("i_name","[强化+"+key.ToString()+"] " + domain+ ":") + param[key] + "+" + min;
                         }
                         else
                         {

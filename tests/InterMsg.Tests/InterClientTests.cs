@@ -111,7 +111,7 @@ public class InterClientTests
         c.mEquipWindow[100] = new InterEquipWindow { mAddDC = 2, mAddDCMax = 5, mAddHp = 20 };
         c.SoldiersStrengthen[100] = new Dictionary<int, int> { { 6, 30 } };
         var text = c.tip_make_equip_plus_all_AF(c.mMainCharacter.mItems[-4], c.mItemDesp2[1001], 8, 0);
-        Assert.Equal(Span("i_name", "[强化+6] 最小攻击：:") + "30+5<br>" + Span("i_name", "[强化+6] 最小物理防御：:") + "30&", text);
+        Assert.Equal(Span("i_name", "[强化+6] 最小攻击：:") + "30+2<br>" + Span("i_name", "[强化+6] 最小物理防御：:") + "30&", text);
     }
 
     [Fact]
@@ -125,8 +125,8 @@ public class InterClientTests
         c.mTargetEquipWindow = new Dictionary<int, InterEquipWindow> { { 204, window }, { 312, window }, { 4, window } };
         c.MasterStrengthen[204] = new Dictionary<int, int> { { 6, 1 } };
         c.PriestsStrengthen[312] = new Dictionary<int, int> { { 6, 2 } };
-        Assert.Equal(Span("i_name", "[强化+6] 最小魔法：:") + "1+0", c.tip_make_equip_plus_all_AF(necklace, null, 6, 101));
-        Assert.Equal(Span("i_name", "[强化+6] 最小魔法：:") + "2+0", c.tip_make_equip_plus_all_AF(boots, null, 6, 102));
+        Assert.Equal(Span("i_name", "[强化+6] 最小魔法：:") + "1+1", c.tip_make_equip_plus_all_AF(necklace, null, 6, 101));
+        Assert.Equal(Span("i_name", "[强化+6] 最小魔法：:") + "2+1", c.tip_make_equip_plus_all_AF(boots, null, 6, 102));
         Assert.Equal("", c.tip_make_equip_plus_all_AF(necklace, null, 6, 103));
     }
 
