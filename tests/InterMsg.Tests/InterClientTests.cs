@@ -160,7 +160,7 @@ public class InterClientTests
     {
         var c = MakeClient();
         var item = new InterItem { mTypeID = 1001, magicflag1 = 305, magicAttach1 = 12345, magicflag2 = 57, magicAttach2 = 1000,
-            magicflag3 = 210, magicAttach3 = 2000, magicflag4 = 101, magicAttach4 = 100, magicflag5 = 101, magicAttach5 = 100, magicflag6 = 101, magicAttach6 = 100 };
+            magicflag3 = 210, magicAttach3 = 2000, magicflag4 = 101, magicAttach4 = 100, magicflag5 = 101, magicflag6 = 101, magicAttach6 = 100 };
         var fumo = c.ItemTipEquipment(item, c.mItemDesp2[1001], null, null, false, false, false)["FuMo"];
         Assert.StartsWith(PromptString.cTipFuMoAttribute + "[87ba55][ 5 星] 道术      +12<br>[ 7 星] 攻击      +1<br>[10星] 魔法      +2<br>", fumo);
         Assert.EndsWith("[ 1 星] 攻击      +[-]<br>", fumo);
