@@ -27,11 +27,11 @@ namespace InterMsg
                 }
                 // The job picks a hundreds block: 100, 101 and 102 map to 100, 200 and 300. Any
                 // other job leaves px at 0, and the switch below then returns an empty string.
-                if(job == 100){
+                if(job == (int)EActorTempl.CharacterWarrior){
                     px = 100;
-                }else if(job == 101){
+                }else if(job == (int)EActorTempl.CharacterWizard){
                     px = 200;
-                }else if(job == 102){
+                }else if(job == (int)EActorTempl.CharacterPriest){
                     px = 300;
                 }
                 // The slot adds its offset to the job block. For example, a job 101 necklace gives
@@ -64,7 +64,7 @@ namespace InterMsg
                 }
                 // Only the one needed entry is copied into a local map. The shared mEquipWindow is
                 // touched under its lock just long enough to read it.
-                Dictionary<object,object> equipWindow = new Dictionary<object, object>();
+                Dictionary<int,InterEquipWindow> equipWindow = new Dictionary<int,InterEquipWindow>();
                 if(target == 0)
                 {
                     if(!mEquipWindow.ContainsKey(key)){
@@ -91,13 +91,13 @@ namespace InterMsg
                 // key. It must hold every key that can reach this point, or the indexer throws.
                 Dictionary<int,int> info;
                 switch(job){
-                case 100:
+                case (int)EActorTempl.CharacterWarrior:
                     info = SoldiersStrengthen[key];
                     break;
-                case 101:
+                case (int)EActorTempl.CharacterWizard:
                     info = MasterStrengthen[key];
                     break;
-                case 102:
+                case (int)EActorTempl.CharacterPriest:
                     info = PriestsStrengthen[key];
                     break;
                 default:
@@ -108,7 +108,7 @@ namespace InterMsg
 
                 // Each stat gives at most one line. Lines are joined with "<br>" only between
                 // non-empty parts, so there is never a leading or trailing break.
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipAC,((InterEquipWindow)equipWindow[key]).mAddAC,((InterEquipWindow)equipWindow[key]).mAddACMax,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipAC,equipWindow[key].mAddAC,equipWindow[key].mAddACMax,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -119,7 +119,7 @@ namespace InterMsg
                     kask += kar;
                 }
 
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC,((InterEquipWindow)equipWindow[key]).mAddMAC,((InterEquipWindow)equipWindow[key]).mAddMACMax,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMAC,equipWindow[key].mAddMAC,equipWindow[key].mAddMACMax,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -130,7 +130,7 @@ namespace InterMsg
                     kask += kar;
                 }
 
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipDC,((InterEquipWindow)equipWindow[key]).mAddDC,((InterEquipWindow)equipWindow[key]).mAddDCMax,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipDC,equipWindow[key].mAddDC,equipWindow[key].mAddDCMax,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -141,7 +141,7 @@ namespace InterMsg
                     kask += kar;
                 }
 
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMC,((InterEquipWindow)equipWindow[key]).mAddMC,((InterEquipWindow)equipWindow[key]).mAddMCMax,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMC,equipWindow[key].mAddMC,equipWindow[key].mAddMCMax,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -152,7 +152,7 @@ namespace InterMsg
                     kask += kar;
                 }
 
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipSC,((InterEquipWindow)equipWindow[key]).mAddSC,((InterEquipWindow)equipWindow[key]).mAddSCMax,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipSC,equipWindow[key].mAddSC,equipWindow[key].mAddSCMax,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -165,7 +165,7 @@ namespace InterMsg
 
                 // HP and MP have no max value. Passing -1 as max tells the level-tip builder to
                 // use the single-value format ending in "&".
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp,((InterEquipWindow)equipWindow[key]).mAddHp,-1,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxHp,equipWindow[key].mAddHp,-1,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -176,7 +176,7 @@ namespace InterMsg
                     kask += kar;
                 }
 
-                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp,((InterEquipWindow)equipWindow[key]).mAddMp,-1,Strengthenlevel,info);
+                kar =tip_make_equip_plus_LevelTip(PromptString.cItemTipMaxMp,equipWindow[key].mAddMp,-1,Strengthenlevel,info);
 
                 if(kar.Length > 0)
                 {
@@ -463,7 +463,7 @@ namespace InterMsg
                 // of 20 gives 25. The floats are cast back to int, so 1 out of 3 shows 33. If
                 // mMaxMagicAnti is 0, the float division does not throw, but the result cannot be
                 // used as a percentage.
-                blk=tip_make_equip_plus_attr(PromptString.cItemTipMDodge,(int)((float)ipd.AntiMagic/(float)mMaxMagicAnti*100),count,"%");
+                blk=tip_make_equip_plus_attr(PromptString.cItemTipMDodge,(int)((float)ipd.AntiMagic/mMaxMagicAnti*100),count,"%");
                 if(blk.Length > 0)
                 {
                     kar += "<br>" + error+blk+msg;
@@ -751,12 +751,12 @@ namespace InterMsg
 
             // Set descriptions are keyed by SubType minus 100000. Items with no entry return an
             // empty string.
-            int suitKey = (int)interItemDef.SubType-100000;
+            int suitKey = interItemDef.SubType-100000;
             if(!mSuitSetDesp.ContainsKey(suitKey))
             {
                 return str;
             }
-            Dictionary<string,object> dpar = (Dictionary<string,object>)mSuitSetDesp[suitKey];
+            Dictionary<string,object> dpar = mSuitSetDesp[suitKey];
 
             for(int i=0;i<ab.Length;i++)
             {
@@ -769,7 +769,7 @@ namespace InterMsg
                     {
                         // A worn item counts only when its definition has exactly the same SubType
                         // as the item being described.
-                        if(mItemDesp2[((InterItem)mMainCharacter.mItems[ab[i]]).mTypeID].SubType == interItemDef.SubType)
+                        if(mItemDesp2[mMainCharacter.mItems[ab[i]].mTypeID].SubType == interItemDef.SubType)
                         {
                             size++;
                         }
@@ -779,7 +779,7 @@ namespace InterMsg
                     {
                         if(mMap.mMiniGhosts[(uint)targetId].mInfoItems.ContainsKey(ab[i]))
                         {
-                            if(mItemDesp2[((InterItem)mMap.mMiniGhosts[(uint)targetId].mInfoItems[ab[i]]).mTypeID].SubType == interItemDef.SubType)
+                            if(mItemDesp2[mMap.mMiniGhosts[(uint)targetId].mInfoItems[ab[i]].mTypeID].SubType == interItemDef.SubType)
                             {
                                 size++;
                             }
@@ -889,9 +889,9 @@ namespace InterMsg
                         {
                             jobSuit=false;
                             if(isW){
-                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[(int)values[l]] + "%<br>");
+                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[values[l]] + "%<br>");
                             }else{
-                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[(int)values[l]] + "<br>");
+                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[values[l]] + "<br>");
                             }
                         }
                     }else{
@@ -1007,7 +1007,7 @@ namespace InterMsg
 
             // The activation banner is shown only from level 6, matching the threshold where the
             // rate is applied.
-            if((int)power >= 6)
+            if(power >= 6)
             {
                 kak = kak + "<br>[f29e0e]全身强化" + power + "级已激活[-]";
             }
@@ -1024,7 +1024,7 @@ namespace InterMsg
         {
             int result=0;
             float size = define*flag;
-            if((float)size < 1 && (float)size > 0)
+            if(size < 1 && size > 0)
             {
                 result = (int)Math.Ceiling(size);
             }else{
