@@ -598,7 +598,6 @@ namespace InterMsg
             Dictionary<string, string> mlog=new Dictionary<string, string>();
             string str="";
             string kar="";
-            string add_str="";
 
             // The Name section joins the name, durability and requirements. Each optional part is
             // preceded by "<br>" only when present.
@@ -670,7 +669,7 @@ namespace InterMsg
             kar = tip_make_equip_suit(item_define,targetID);
             if(kar.Length > 0)
             {
-                str = str + kar + add_str;
+                str = str + kar;
             }
 
             kar = tip_make_equip_ShenQi(item_define);
@@ -1043,7 +1042,6 @@ namespace InterMsg
             Dictionary<string, string> mlog=new Dictionary<string, string>();
             string str="";
             string kar="";
-            string add_str="";
 
             str += item_define.mName;
 
@@ -1119,7 +1117,7 @@ namespace InterMsg
             kar = tip_make_equip_suit(item_define);
             if(kar.Length > 0)
             {
-                str = str+kar + add_str;
+                str = str+kar;
             }
 
             kar = tip_make_equip_ShenQi(item_define);
