@@ -170,7 +170,7 @@ namespace InterMsg
             return item_define.mPrice <= 0 ? "" : makespan("i_price",PromptString.cItemTipSellPrice + item_define.mPrice);
         }
 
-        private string tip_make_dissipative1(InterItemDef item_define)
+        private string tip_make_dissipative(InterItemDef item_define)
         {
             if(InterItemDef.IsEquipment(item_define.mTypeID) || InterItemDef.IsGemStone(item_define.mTypeID))
             {

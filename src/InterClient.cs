@@ -653,14 +653,14 @@ namespace InterMsg
                 // For example, flag 305 uses ArriteName[2] with 5 stars, and any flag below 100
                 // uses index 0. The value drops its last three digits when shown, so 12345 shows
                 // "12", and a value of three characters or fewer shows no digits.
-                str = str + "[87ba55][" + AddSpace(SetStarNum(item.magicflag1)) + "星] " + ArriteName[item.magicflag1 < 100 ? 0 : item.magicflag1 / 100-1] + "      +" + item.magicAttach1.ToString().Substring(0, Math.Max(0, item.magicAttach1.ToString().Length - 3)) + "<br>";
-                str = str + "[" + AddSpace(SetStarNum(item.magicflag2)) + "星] " + ArriteName[item.magicflag2 < 100 ? 0 : item.magicflag2 / 100 - 1] + "      +" + item.magicAttach2.ToString().Substring(0, Math.Max(0, item.magicAttach2.ToString().Length - 3)) + "<br>";
-                str = str + "[" + AddSpace(SetStarNum(item.magicflag3)) + "星] " + ArriteName[item.magicflag3 < 100 ? 0 : item.magicflag3 / 100 - 1] + "      +" + item.magicAttach3.ToString().Substring(0, Math.Max(0, item.magicAttach3.ToString().Length - 3)) + "<br>";
-                str = str + "[" + AddSpace(SetStarNum(item.magicflag4)) + "星] " + ArriteName[item.magicflag4 < 100 ? 0 : item.magicflag4 / 100 - 1] + "      +" + item.magicAttach4.ToString().Substring(0, Math.Max(0, item.magicAttach4.ToString().Length - 3)) + "<br>";
-                str = str + "[" + AddSpace(SetStarNum(item.magicflag5)) + "星] " + ArriteName[item.magicflag5 < 100 ? 0 : item.magicflag5 / 100 - 1] + "      +" + item.magicAttach5.ToString().Substring(0, Math.Max(0, item.magicAttach5.ToString().Length - 3)) + "<br>";
+                str = str + "[87ba55][" + AddSpace(GetStarNum(item.magicflag1)) + "星] " + ArriteName[item.magicflag1 < 100 ? 0 : item.magicflag1 / 100-1] + "      +" + item.magicAttach1.ToString().Substring(0, Math.Max(0, item.magicAttach1.ToString().Length - 3)) + "<br>";
+                str = str + "[" + AddSpace(GetStarNum(item.magicflag2)) + "星] " + ArriteName[item.magicflag2 < 100 ? 0 : item.magicflag2 / 100 - 1] + "      +" + item.magicAttach2.ToString().Substring(0, Math.Max(0, item.magicAttach2.ToString().Length - 3)) + "<br>";
+                str = str + "[" + AddSpace(GetStarNum(item.magicflag3)) + "星] " + ArriteName[item.magicflag3 < 100 ? 0 : item.magicflag3 / 100 - 1] + "      +" + item.magicAttach3.ToString().Substring(0, Math.Max(0, item.magicAttach3.ToString().Length - 3)) + "<br>";
+                str = str + "[" + AddSpace(GetStarNum(item.magicflag4)) + "星] " + ArriteName[item.magicflag4 < 100 ? 0 : item.magicflag4 / 100 - 1] + "      +" + item.magicAttach4.ToString().Substring(0, Math.Max(0, item.magicAttach4.ToString().Length - 3)) + "<br>";
+                str = str + "[" + AddSpace(GetStarNum(item.magicflag5)) + "星] " + ArriteName[item.magicflag5 < 100 ? 0 : item.magicflag5 / 100 - 1] + "      +" + item.magicAttach5.ToString().Substring(0, Math.Max(0, item.magicAttach5.ToString().Length - 3)) + "<br>";
                 // The colour tag opened on the first line is closed only after the sixth line, so
                 // all six lines share it.
-                str = str + "[" + AddSpace(SetStarNum(item.magicflag6)) + "星] " + ArriteName[item.magicflag6 < 100 ? 0 : item.magicflag6 / 100 - 1] + "      +" + item.magicAttach6.ToString().Substring(0, Math.Max(0, item.magicAttach6.ToString().Length - 3)) + "[-]<br>";
+                str = str + "[" + AddSpace(GetStarNum(item.magicflag6)) + "星] " + ArriteName[item.magicflag6 < 100 ? 0 : item.magicflag6 / 100 - 1] + "      +" + item.magicAttach6.ToString().Substring(0, Math.Max(0, item.magicAttach6.ToString().Length - 3)) + "[-]<br>";
                 mlog.Add("FuMo",str);
                 str = "";
             }
@@ -1085,7 +1085,7 @@ namespace InterMsg
             mlog.Add("Name",str);
             str = "";
 
-            kar = tip_make_dissipative1(item_define);
+            kar = tip_make_dissipative(item_define);
             if(kar.Length > 0)
             {
                 str = str+kar;
@@ -1172,7 +1172,7 @@ namespace InterMsg
         /// gives 7. A negative value such as -12 counts its minus sign as a character and takes the
         /// modulus by 100.
         /// </summary>
-        private int SetStarNum(int FlagNum) 
+        private int GetStarNum(int FlagNum) 
         {
             return FlagNum % (FlagNum.ToString().Length > 2 ? 100 : 10);
         }
