@@ -320,7 +320,7 @@ namespace InterMsg
             string kar="";
             int count=0;
             string kak="";
-            string error = "";
+            string tierLabel = "";
             bool res = false;
 
             string msg="";
@@ -337,7 +337,7 @@ namespace InterMsg
             {
                 if(6 <= ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_fail",kak);
+                    tierLabel += makespan("i_title_plus_fail",kak);
                     msg = makespan("i_title_plus_fail",msg);
                     res = true;
                 }
@@ -345,10 +345,10 @@ namespace InterMsg
             else if(item.mLevel >= 6 && item.mLevel < 8)
             {
                 // Within a band, both the success and the failure check can match. Both then
-                // append to error, while msg is re-wrapped with whichever style came last.
+                // append to tierLabel, while msg is re-wrapped with whichever style came last.
                 if(6 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     // count is 1 only for reached tiers. It is passed to the attribute formatters,
                     // which receive 0 for tiers not yet reached.
@@ -357,7 +357,7 @@ namespace InterMsg
                 }
                 if(item.mLevel < ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_fail",kak);
+                    tierLabel += makespan("i_title_plus_fail",kak);
                     msg = makespan("i_title_plus_fail",msg);
                     res = true;
                 }
@@ -366,21 +366,21 @@ namespace InterMsg
             {
                 if(6 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     count = 1;
                     res = true;
                 }
                 if(8 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     count = 1;
                     res = true;
                 }
                 if(item.mLevel < ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_fail",kak);
+                    tierLabel += makespan("i_title_plus_fail",kak);
                     msg = makespan("i_title_plus_fail",msg);
                     res = true;
                 }
@@ -389,21 +389,21 @@ namespace InterMsg
             {
                 if(6 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     count = 1;
                     res = true;
                 }
                 if(8 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     count = 1;
                     res = true;
                 }
                 if(10 == ipd.mNeedParam1)
                 {
-                    error += makespan("i_title_plus_succ",kak);
+                    tierLabel += makespan("i_title_plus_succ",kak);
                     msg = makespan("i_title_plus_succ",msg);
                     count = 1;
                     res = true;
@@ -417,47 +417,47 @@ namespace InterMsg
                 string blk=tip_make_equip_plus_attr2(PromptString.cItemTipActivateAC,ipd.mAC,ipd.mACMax,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr2(PromptString.cItemTipActivateMAC,ipd.mMAC,ipd.mMACMax,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr2(PromptString.cItemTipActivateDC,ipd.mDC,ipd.mDCMax,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr2(PromptString.cItemTipActivateMC,ipd.mMC,ipd.mMCMax,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr2(PromptString.cItemTipActivateSC,ipd.mSC,ipd.mSCMax,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipLuck,ipd.mLuck,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipUnluck,ipd.mCurse,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipAcc,ipd.Accuracy,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipDodge,ipd.Dodge,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 // Magic resistance is shown as a percentage of mMaxMagicAnti. For example, 5 out
                 // of 20 gives 25. The floats are cast back to int, so 1 out of 3 shows 33. If
@@ -466,23 +466,23 @@ namespace InterMsg
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipMDodge,(int)((float)ipd.AntiMagic/mMaxMagicAnti*100),count,"%");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 // Poison resistance is stored in steps of ten percent, so 3 shows as 30%.
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipPosionDodge,ipd.AntiPosion*10,count,"%");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHP,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMP,count,"");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
 
                 // The percentage HP and MP bonuses reuse the flat HP and MP labels. Only the "%"
@@ -490,12 +490,12 @@ namespace InterMsg
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipMaxHp,ipd.MaxHPPres,count,"%");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
                 blk=tip_make_equip_plus_attr(PromptString.cItemTipMaxMp,ipd.MaxMPPres,count,"%");
                 if(blk.Length > 0)
                 {
-                    kar += "<br>" + error+blk+msg;
+                    kar += "<br>" + tierLabel+blk+msg;
                 }
             }
 
