@@ -732,18 +732,18 @@ namespace InterMsg
 
         /// <summary>
         /// Builds the set-bonus text for the item's set. It counts matching worn pieces in the
-        /// slots listed in ab, for the main character or for a visible target. A tier is coloured
-        /// "i_need_ok" once its suitNum is no greater than that count.
+        /// slots listed in suitPositions, for the main character or for a visible target. A tier is
+        /// coloured "i_need_ok" once its suitNum is no greater than that count.
         /// </summary>
         string tip_make_equip_suit(InterItemDef interItemDef,int targetId = -1)
         {
             string str="";
-            bool isR = false;
-            bool isW=false;
+            bool isSkillSuit = false;
+            bool isPercent=false;
             bool jobSuit=false;
 
-            int size=0;
-            int[] ab = new int[]{
+            int wornCount=0;
+            int[] suitPositions = new int[]{
                 -4, -6, -8, -10, -11, -12, -13, -14, -18, -20, -22
                 ,-30, -32, -33, -36, -38, -39, -40, -41, -42, -44, -46, -48};
             string keys = "";
@@ -755,32 +755,32 @@ namespace InterMsg
             {
                 return str;
             }
-            Dictionary<string,object> dpar = mSuitSetDesp[suitKey];
+            Dictionary<string,object> suitDesp = mSuitSetDesp[suitKey];
 
-            for(int i=0;i<ab.Length;i++)
+            for(int i=0;i<suitPositions.Length;i++)
             {
                 // A targetId of -1, or the main character's own id, counts the main character's
                 // items. Any other id counts the target's cached items. If that target is unknown,
                 // the result is an empty string rather than a partial count.
                 if((mMainCharacter.mID == targetId) || (targetId == -1))
                 {
-                    if(mMainCharacter.mItems.ContainsKey(ab[i]))
+                    if(mMainCharacter.mItems.ContainsKey(suitPositions[i]))
                     {
                         // A worn item counts only when its definition has exactly the same SubType
                         // as the item being described.
-                        if(mItemDesp2[mMainCharacter.mItems[ab[i]].mTypeID].SubType == interItemDef.SubType)
+                        if(mItemDesp2[mMainCharacter.mItems[suitPositions[i]].mTypeID].SubType == interItemDef.SubType)
                         {
-                            size++;
+                            wornCount++;
                         }
                     }
                 }else{
                     if(mMap.mMiniGhosts.ContainsKey((uint)targetId))
                     {
-                        if(mMap.mMiniGhosts[(uint)targetId].mInfoItems.ContainsKey(ab[i]))
+                        if(mMap.mMiniGhosts[(uint)targetId].mInfoItems.ContainsKey(suitPositions[i]))
                         {
-                            if(mItemDesp2[mMap.mMiniGhosts[(uint)targetId].mInfoItems[ab[i]].mTypeID].SubType == interItemDef.SubType)
+                            if(mItemDesp2[mMap.mMiniGhosts[(uint)targetId].mInfoItems[suitPositions[i]].mTypeID].SubType == interItemDef.SubType)
                             {
-                                size++;
+                                wornCount++;
                             }
                         }
                     }else{
@@ -789,20 +789,20 @@ namespace InterMsg
                 }
             }
 
-            str +=dpar["name"]+"<br>";
+            str +=suitDesp["name"]+"<br>";
 
-            for(int k=0;k<(int)dpar["iSize"];k++)
+            for(int k=0;k<(int)suitDesp["iSize"];k++)
             {
-                Dictionary<string,object> ds = ((List<Dictionary<string,object>>)dpar["paramlist"])[k];
-                List<int> values = (List<int>)ds["iValue"];
+                Dictionary<string,object> suitParam = ((List<Dictionary<string,object>>)suitDesp["paramlist"])[k];
+                List<int> values = (List<int>)suitParam["iValue"];
                 // strAttribs is a colon-separated attribute list, and entry l lines up with
                 // values[l]. Empty segments are removed, so a doubled colon does not shift the
                 // pairing.
-                string[] Keyc = ((string)ds["strAttribs"]).Split(new char[]{':'}, StringSplitOptions.RemoveEmptyEntries);
-                string equal = (int)ds["suitNum"] <= size?"i_need_ok":"i_gray";
-                for(int l=0;l<(int)ds["size"];l++)
+                string[] attribKeys = ((string)suitParam["strAttribs"]).Split(new char[]{':'}, StringSplitOptions.RemoveEmptyEntries);
+                string style = (int)suitParam["suitNum"] <= wornCount?"i_need_ok":"i_gray";
+                for(int l=0;l<(int)suitParam["size"];l++)
                 {
-                    switch(Keyc[l])
+                    switch(attribKeys[l])
                     {
                     case "dc":
                         keys = PromptString.cItemTipDC;
@@ -852,11 +852,11 @@ namespace InterMsg
                     case "dod":
                         keys = PromptString.cItemTipDodge;
                         break;
-                    // The job-skill entries "zs", "fs" and "ds" print a skill-suit name only when
+                    // The job-skill entries "zs", "fs" and "suitParam" print a skill-suit name only when
                     // the main character has that job. This happens even when another player's
                     // gear is being described. Other jobs get no line for them.
                     case "zs":
-                        isR = true;
+                        isSkillSuit = true;
                         if (mMainCharacter.mJob == (int)EActorTempl.CharacterWarrior)
                         {
                             jobSuit = true;
@@ -864,15 +864,15 @@ namespace InterMsg
                         keys = "";
                         break;
                     case "fs":
-                        isR = true;
+                        isSkillSuit = true;
                         if(mMainCharacter.mJob == (int)EActorTempl.CharacterWizard)
                         {
                             jobSuit = true;
                         }
                         keys = "";
                         break;
-                    case "ds":
-                        isR = true;
+                    case "suitParam":
+                        isSkillSuit = true;
                         if(mMainCharacter.mJob == (int)EActorTempl.CharacterPriest)
                         {
                             jobSuit = true;
@@ -880,24 +880,24 @@ namespace InterMsg
                         keys = "";
                         break;
                     }
-                    // isR and jobSuit are reset after use because they are declared outside the
-                    // loops. Otherwise they would carry over into the next attribute.
-                    if(isR){
-                        isR = false;
+                    // isSkillSuit and jobSuit are reset after use because they are declared outside
+                    // the loops. Otherwise they would carry over into the next attribute.
+                    if(isSkillSuit){
+                        isSkillSuit = false;
                         if(jobSuit)
                         {
                             jobSuit=false;
-                            if(isW){
-                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[values[l]] + "%<br>");
+                            if(isPercent){
+                                str += makespan(style,"(" + suitParam["suitNum"] + "件)" + mSkillSuitName[values[l]] + "%<br>");
                             }else{
-                                str += makespan(equal,"(" + ds["suitNum"] + "件)" + mSkillSuitName[values[l]] + "<br>");
+                                str += makespan(style,"(" + suitParam["suitNum"] + "件)" + mSkillSuitName[values[l]] + "<br>");
                             }
                         }
                     }else{
-                        if(isW){
-                            str += makespan(equal,"(" + ds["suitNum"] + "件)" + keys + "：+" + values[l] + "%<br>");
+                        if(isPercent){
+                            str += makespan(style,"(" + suitParam["suitNum"] + "件)" + keys + "：+" + values[l] + "%<br>");
                         }else{
-                            str += makespan(equal,"(" + ds["suitNum"] + "件)" + keys + "：+" + values[l] + "<br>");
+                            str += makespan(style,"(" + suitParam["suitNum"] + "件)" + keys + "：+" + values[l] + "<br>");
                         }
                     }
                 }
