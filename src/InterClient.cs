@@ -852,7 +852,7 @@ namespace InterMsg
                     case "dod":
                         keys = PromptString.cItemTipDodge;
                         break;
-                    // The job-skill entries "zs", "fs" and "suitParam" print a skill-suit name only when
+                    // The job-skill entries "zs", "fs" and "ds" print a skill-suit name only when
                     // the main character has that job. This happens even when another player's
                     // gear is being described. Other jobs get no line for them.
                     case "zs":
