@@ -871,7 +871,7 @@ namespace InterMsg
                         }
                         keys = "";
                         break;
-                    case "suitParam":
+                    case "ds":
                         isSkillSuit = true;
                         if(mMainCharacter.mJob == (int)EActorTempl.CharacterPriest)
                         {
