@@ -156,6 +156,18 @@ public class InterClientTests
     }
 
     [Fact]
+    public void SetSkillEntriesOnlyForTheMainCharactersJob()
+    {
+        var c = MakeClient();
+        c.mSkillSuitName[1] = "烈火";
+        c.mSuitSetDesp[1]["iSize"] = 1;
+        c.mSuitSetDesp[1]["paramlist"] = new List<Dictionary<string, object>> {
+            new Dictionary<string, object> { { "suitNum", 2 }, { "size", 3 }, { "strAttribs", "zs:fs:ds" }, { "iValue", new List<int> { 1, 2, 3 } } } };
+        Assert.Equal("套装<br>" + Span("i_need_ok", "(2件)烈火<br>"),
+            c.ItemTipEquipment(c.mMainCharacter.mItems[-4], c.mItemDesp2[1001], null, null, false, false, false)["ShenQi"]);
+    }
+
+    [Fact]
     public void EnchantmentLines()
     {
         var c = MakeClient();
